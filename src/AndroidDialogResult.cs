@@ -1,0 +1,11 @@
+/// <summary>
+/// Values are explicit, so reordering keeps them; default(AndroidDialogResult) is YES.
+/// </summary>
+public enum AndroidDialogResult {
+	YES = 0,
+	NO = 1,
+	RATED = 2,
+	REMIND = 3,
+	DECLINED = 4,
+	CLOSED = 5
+}
