@@ -41,11 +41,7 @@ namespace UnityEngine
 		// Forgets the levels, objects, input, preferences and time of an earlier run.
 		public static void Reset()
 		{
-			foreach (GameObject o in objects)
-			{
-				Destroy(o);
-			}
-			objects.Clear();
+			Unload();
 			levels.Clear();
 			routines.Clear();
 			log.Clear();
@@ -88,11 +84,7 @@ namespace UnityEngine
 			{
 				return;
 			}
-			foreach (GameObject o in objects)
-			{
-				Destroy(o);
-			}
-			objects.Clear();
+			Unload();
 			loadedLevel = pendingLevel;
 			pendingLevel = -1;
 			Print("level: " + levels[loadedLevel].name);
@@ -107,10 +99,15 @@ namespace UnityEngine
 			pendingLoad.isDone = true;
 		}
 
-		static void Destroy(GameObject o)
+		// Destroys every object, with its components.
+		static void Unload()
 		{
-			o.destroyed = true;
-			o.components.ForEach(c => c.destroyed = true);
+			foreach (GameObject o in objects)
+			{
+				o.destroyed = true;
+				o.components.ForEach(c => c.destroyed = true);
+			}
+			objects.Clear();
 		}
 
 		internal static void Added(Component c)
@@ -168,6 +165,7 @@ namespace UnityEngine
 			{
 				if (script.enabled && script.started)
 				{
+					// Each script's OnGUI starts from the identity matrix.
 					GUI.matrix = Matrix4x4.identity;
 					Send(script, message);
 				}
