@@ -38,7 +38,9 @@ public class LoadingScreen : MonoBehaviour {
 		GUI.matrix = Matrix4x4.TRS(new Vector3(0,0,0),Quaternion.identity,scaleVector);
 		
 		if(guiController){
-			if (GUI.Button (startButtonRect, string.Empty, startButtonStyle)) {
+			// A press during the two-second wait is ignored, so the level loads once.
+			if (GUI.Button (startButtonRect, string.Empty, startButtonStyle) && !startscene) {
+				startscene = true;
 				AndroidGoogleAdsExample.isfullScreenAdShow = true;
 				
 				TractorStartup.audio.Play ();
@@ -66,7 +68,7 @@ public class LoadingScreen : MonoBehaviour {
 					StartCoroutine (DisplayLoadingScreen (leveToLoad));
 		
 					guicontrollobject.SetActive(false);
-					// Hides the button so a later press cannot start a second load.
+					// Hides the button once loading begins.
 					guiController = false;
 				}
 		

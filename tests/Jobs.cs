@@ -42,8 +42,9 @@ public class Jobs
 	[Fact]
 	public void MenuStartLoadsTheMissionTwoSecondsAfterTheEngineSound()
 	{
-		Play("MainMenu", "tap 512 640", "wait 1.98");
-		Assert.Contains("sound: tractor startup", Engine.log);
+		// A second press during the wait starts nothing more.
+		Play("MainMenu", "tap 512 640", "tap 512 640", "wait 1.96");
+		Assert.Single(Engine.log, "sound: tractor startup");
 		Assert.Equal("MainMenu", Application.loadedLevelName);
 		Assert.True(Drew("start"));
 
