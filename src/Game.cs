@@ -277,17 +277,16 @@ public class Game : MonoBehaviour
 		
 		if(crashed)
 		{
-			// Failure banners use raw screen size inside the scaled matrix, so they are centred
-			// only at 1024x768.
-			GUI.Label(new Rect((Screen.width - 438)/2, (Screen.height - 65)/2, 438, 65), string.Empty, "crashed");
+			// Banners are centred in 1024x768 units, which the matrix scales to the screen.
+			GUI.Label(new Rect((refWidth - 438)/2, (refHeight - 65)/2, 438, 65), string.Empty, "crashed");
 		}
 		else if(outOfTime)
 		{
-			GUI.Label(new Rect((Screen.width - 624)/2, (Screen.height - 65)/2, 624, 65), string.Empty, "outoftime");
+			GUI.Label(new Rect((refWidth - 624)/2, (refHeight - 65)/2, 624, 65), string.Empty, "outoftime");
 		}
 		else if(cargoLost)
 		{
-			GUI.Label(new Rect((Screen.width - 576)/2, (Screen.height - 65)/2, 576, 65), string.Empty, "cargolost");
+			GUI.Label(new Rect((refWidth - 576)/2, (refHeight - 65)/2, 576, 65), string.Empty, "cargolost");
 		}
 		//-------------  Next Level Screen
 		if(nextLevel)
@@ -296,12 +295,12 @@ public class Game : MonoBehaviour
 			// place.
 			if(showMissionComplete)
 			{
-			GUI.Label(new Rect((Screen.width - 454)/2, (Screen.height - 94)/2, 454, 94), string.Empty, "clear");
+			GUI.Label(new Rect((refWidth - 454)/2, (refHeight - 94)/2, 454, 94), string.Empty, "clear");
 			}
 			else
 			{
 				 
-			if(GUI.Button(new Rect((Screen.width - 454)/2, (Screen.height - 500)/2, 512, 512), string.Empty, "nextMissionScreen"))
+			if(GUI.Button(new Rect((refWidth - 454)/2, (refHeight - 500)/2, 512, 512), string.Empty, "nextMissionScreen"))
 			{
 				loadNewLevel = true;
 			}
