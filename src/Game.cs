@@ -179,6 +179,8 @@ public class Game : MonoBehaviour
 	/// </summary>
 	public static void RestartLevel()
 	{
+		// A restart from the pause menu must not start the level frozen.
+		Time.timeScale = 1;
 		Application.LoadLevel(Application.loadedLevel);
 	}
 	

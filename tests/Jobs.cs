@@ -184,6 +184,12 @@ public class Jobs
 	{
 		Play("Level1", "key R", "tap 950 30");
 		Assert.Equal(3, Loads("Level1"));
+
+		// From the pause menu, the level restarts running.
+		Program.Command("tap 800 30");
+		Program.Command("tap 950 30");
+		Assert.Equal(4, Loads("Level1"));
+		Assert.Equal(1f, Time.timeScale);
 	}
 
 	[Fact]
