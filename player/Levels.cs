@@ -1,5 +1,6 @@
 // The host's part that scene files play in the engine: each level's objects, with the names, tags
-// and inspector fields that the scripts look up or read. No art: a texture is a named blank Texture2D.
+// and inspector fields that the scripts look up or read. No art: a texture is a named blank Texture2D,
+// a sound a blank AudioClip of some length.
 using UnityEngine;
 
 public static class Levels
@@ -155,6 +156,7 @@ public static class Levels
 		menu.jackObject = Make("jack");
 		menu.BlockerObject = Make("blocker");
 		menu.boostSound = Make("boost sound").AddComponent<AudioSource>();
+		menu.boostSound.clip = new AudioClip { name = "boost", length = 1 };
 		menu.WindScreenObject = Make("windscreen");
 		menu.WindScreenObject.AddComponent<Renderer>();
 		menu.carspeed = car;

@@ -69,9 +69,8 @@ public class GameplayMenu : MonoBehaviour
 				Car.maxTorque = 23000;
 			}
 			Debug.Log(Car.maxTorque);
-			// Sound starts from 15000, the second boosted step, and Play restarts it on every
-			// later step.
-			if(Car.maxTorque >= 15000)
+			// Sound starts from 15000, the second boosted step, and is not restarted while it plays.
+			if(Car.maxTorque >= 15000 && !boostSound.isPlaying)
 			{
 				boostSound.Play();
 			}

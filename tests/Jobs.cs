@@ -98,6 +98,7 @@ public class Jobs
 	{
 		Play("Level1", "hold BoostButton", "wait 0.06");
 		Assert.Equal(15000f, Car.maxTorque);
+		Program.Command("wait 0.2");
 		Assert.Single(Engine.log, "sound: boost sound");
 
 		Program.Command("release BoostButton");

@@ -87,13 +87,23 @@ namespace UnityEngine
 		public static void SetInt(string key, int value) { ints[key] = value; }
 	}
 
+	// No sound data: a clip is its length alone.
+	public class AudioClip : Object
+	{
+		public float length;
+	}
+
 	public class AudioSource : Behaviour
 	{
-		public bool isPlaying { get; private set; }
+		public AudioClip clip;
+		float end;
+
+		// Plays until its clip's length has passed.
+		public bool isPlaying { get { return Time.time < end; } }
 
 		public void Play()
 		{
-			isPlaying = true;
+			end = Time.time + (clip ? clip.length : 0);
 			Engine.Print("sound: " + gameObject.name);
 		}
 	}
