@@ -159,11 +159,11 @@ public class GameplayMenu : MonoBehaviour
 		}
 		  // Alpha rises with speed: 0.1 at rest and 0.6 at 10 m/s.
 		  windscreenControl = 0.1f + ((0.1f) * carspeed.rigidbody.velocity.magnitude/2);
-		 WindScreenObject.renderer.material.color = new Color(1, 1, 1, windscreenControl);
 		 	if(windscreenControl>= 0.8f)
 		 {
 		 	windscreenControl = 0.4f;
 		 }
+		 WindScreenObject.renderer.material.color = new Color(1, 1, 1, windscreenControl);
 		 // The camera choice is applied every frame from the flag, so the button only flips the
 		 // flag.
 		 if(isCameraSwtichButton)
