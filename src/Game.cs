@@ -192,11 +192,11 @@ public class Game : MonoBehaviour
 			PlayerPrefs.SetInt("Score",PlayerPrefs.GetInt("Score") +10);
 
 			int countLevel = Application.levelCount;
-			int nextlevel = Application.loadedLevel;
+			int currentLevel = Application.loadedLevel;
 
 			countLevel--;
 			// Both branches load scene 1.
-			if(nextlevel < countLevel)
+			if(currentLevel < countLevel)
 			{
 				Application.LoadLevel(1);	
 			}

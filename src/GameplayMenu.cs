@@ -61,7 +61,7 @@ public class GameplayMenu : MonoBehaviour
 		{
 		if(boostButton.tapCount > 0)
 		{
-			StartCoroutine(maxtorqueControl(4.0f));
+			StartCoroutine(MaxTorqueControl(4.0f));
 			// Each step adds 500 up to a cap of 23000; 18 steps take 14000 to the cap.
 			Car.maxTorque += 500;
 			if( Car.maxTorque >= 23000)
@@ -182,7 +182,7 @@ public class GameplayMenu : MonoBehaviour
 		 }
 	}
 	
-	IEnumerator maxtorqueControl(float waitTime)
+	IEnumerator MaxTorqueControl(float waitTime)
 	{
 		yield return new WaitForSeconds(waitTime);
 		// Every boost press ends with a reset to base torque 4 seconds later, even if boost is

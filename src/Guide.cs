@@ -3,7 +3,7 @@ using UnityEngine;
 public class Guide : MonoBehaviour
 {
 	public float connectSpeed;
-	Vector3 cPos;
+	Vector3 startPos;
 	Vector3 hookPos;
 	float timer;
 	bool connect;
@@ -39,7 +39,7 @@ public class Guide : MonoBehaviour
 		// Kinematic mode lets the trailer be moved by script toward the hook without physics
 		// acting on it.
 		rigidbody.isKinematic = true;
-		cPos = transform.position;
+		startPos = transform.position;
 		hookObj = GameObject.FindGameObjectWithTag("hook");
 		hookPos = hookObj.transform.position;
 		isTrailerMessage = false;
@@ -63,7 +63,7 @@ public class Guide : MonoBehaviour
 				timer += connectSpeed * Time.deltaTime;
 				// The end point is read again each step, so the trailer follows a moving hook.
 				hookPos = hookObj.transform.position;
-				transform.position = Vector3.Lerp(cPos, hookPos, timer);
+				transform.position = Vector3.Lerp(startPos, hookPos, timer);
 			}
 			else
 			{

@@ -45,7 +45,7 @@ public class LoadingScreen : MonoBehaviour {
 				
 				TractorStartup.audio.Play ();
 				// The two-second wait lets the startup sound play before loading begins.
-				StartCoroutine (StartloadingScene (2.0f));
+				StartCoroutine (StartLoadingScene (2.0f));
 			}
 		}
 
@@ -61,7 +61,7 @@ public class LoadingScreen : MonoBehaviour {
 		}
 	}
 
-	 IEnumerator StartloadingScene(float waitTime){
+	 IEnumerator StartLoadingScene(float waitTime){
 				yield return new WaitForSeconds(waitTime);
 				startscene = true;
 				if(startscene){

@@ -19,16 +19,16 @@ public class WWWTextureLoader:EventDispatcher
 	
 	public void LoadTexture(string url){
 		_url = url;
-		StartCoroutine(LoadCoroutin());
+		StartCoroutine(LoadCoroutine());
 	}
 	
-	private System.Collections.IEnumerator LoadCoroutin(){
+	private System.Collections.IEnumerator LoadCoroutine(){
 		
-		UnityEngine.WWW l = new UnityEngine.WWW(_url);
-		yield return l;
+		UnityEngine.WWW www = new UnityEngine.WWW(_url);
+		yield return www;
 		
 		// Fires once the request completes, with the texture as data; there is no separate failure
 		// event.
-		dispatch("loaded",l.texture);
+		dispatch("loaded",www.texture);
 	}
 }
