@@ -15,8 +15,8 @@ public class CarParkingSpot : MonoBehaviour
 	{
 		int counter = 0;
 		GameObject car = GameObject.FindGameObjectWithTag("car");
-   		// The explicit cast uses Unity's object check, so a destroyed car counts as missing.
-   		if((GameObject) car)
+   		// Unity's bool check counts a destroyed car as missing.
+   		if(car)
    		{
    			Bounds garageBounds = gameObject.collider.bounds;
    			GameObject [] sensors = GameObject.FindGameObjectsWithTag("carsensor");

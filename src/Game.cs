@@ -52,7 +52,7 @@ public class Game : MonoBehaviour
 		}
 		
 		GameObject trailer = GameObject.FindGameObjectWithTag("trailer");
-		if((GameObject) trailer)
+		if(trailer)
    		{
    			isTrailer = true;
    		}

@@ -20,7 +20,7 @@ public class Garage : MonoBehaviour
 		{
 			int counter = 0;
 			GameObject car = GameObject.FindGameObjectWithTag("car");
-			if((GameObject) car)
+			if(car)
 			{
 				Bounds garageBounds = gameObject.collider.bounds;
 				GameObject [] sensors = GameObject.FindGameObjectsWithTag("carsensor");
@@ -57,7 +57,7 @@ public class Garage : MonoBehaviour
 		{
 			int counter = 0;
 			GameObject trailer = GameObject.FindGameObjectWithTag("trailer");
-			if((GameObject) trailer)
+			if(trailer)
 			{
 				Bounds garageBounds = gameObject.collider.bounds;
 				// Trailer sensors use the "sensor" tag and car sensors use "carsensor"; every

@@ -15,7 +15,7 @@ public class ParkingSpot : MonoBehaviour
 	{
 		int counter = 0;
 		GameObject trailer = GameObject.FindGameObjectWithTag("trailer");
-   		if((GameObject) trailer)
+   		if(trailer)
    		{
    			Bounds garageBounds = gameObject.collider.bounds;
    			GameObject [] sensors = GameObject.FindGameObjectsWithTag("sensor");
