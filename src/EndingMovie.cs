@@ -23,7 +23,6 @@ public class EndingMovie : MonoBehaviour {
 		scaleVector.x = (float)Screen.width / (float)nativeWidth;
 		scaleVector.y = (float)Screen.height / (float)nativeHeight;
 		scaleVector.z = 1;
-		Matrix4x4 oldMatrix = GUI.matrix;
 		GUI.matrix = Matrix4x4.TRS(new Vector3(0,0,0),Quaternion.identity,scaleVector);
 
 		// Empty text, so the style alone gives the button its look; MainMenu must be in the build.

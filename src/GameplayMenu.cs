@@ -88,9 +88,6 @@ public class GameplayMenu : MonoBehaviour
 		scale.y = (float) Screen.height / (float) refHeight;
 		scale.z = 1;     
 		
-		// Cache the current GUI matrix, since we're going to make changes to it.         
-		Matrix4x4 svMat = GUI.matrix;    
-		
 		// Apply the scaling matrix         
 		GUI.matrix = Matrix4x4.TRS(new Vector3(0,0, 0), Quaternion.identity, scale);  
 		

@@ -34,7 +34,6 @@ public class LoadingScreen : MonoBehaviour {
 		scaleVector.x = (float)Screen.width / (float)nativeWidth;
 		scaleVector.y = (float)Screen.height / (float)nativeHeight;
 		scaleVector.z = 1;
-		Matrix4x4 oldMatrix = GUI.matrix;
 		GUI.matrix = Matrix4x4.TRS(new Vector3(0,0,0),Quaternion.identity,scaleVector);
 		
 		if(guiController){

@@ -25,7 +25,6 @@ public class uiController : MonoBehaviour {
 		scaleVector.x = (float)Screen.width / (float)nativeWidth;
 		scaleVector.y = (float)Screen.height / (float)nativeHeight;
 		scaleVector.z = 1;
-		Matrix4x4 oldMatrix = GUI.matrix;
 		GUI.matrix = Matrix4x4.TRS(new Vector3(0,0,0),Quaternion.identity,scaleVector);
 		
 		// Drawn first so both buttons render on top; empty text leaves only the style image.
