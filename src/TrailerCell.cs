@@ -3,12 +3,6 @@ using UnityEngine;
 public class TrailerCell: MonoBehaviour
 {
 
-public TrailerCell()
-{
-	
-}
-
-
 	// Use this for initialization
 void Start ()
 {

@@ -5,11 +5,6 @@ public class WWWTextureLoader:EventDispatcher
 {
 	private string _url;
 	
-	public WWWTextureLoader()
-	{
-		
-	}
-	
 	/// <summary>
 	/// Each loader gets its own GameObject so its coroutine has a component to run on.
 	/// </summary>

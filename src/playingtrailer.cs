@@ -2,10 +2,6 @@ using UnityEngine;
 
 public class playingtrailer : MonoBehaviour {
 
-public playingtrailer()
-{
-	
-}
 	// Use this for initialization
 	void Start () {
 		// The scene load follows once the movie ends or a touch cancels it.
